@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public partial class Revivir : MonoBehaviour {
+	
+	
+    // Initialization
+    void Start () 
+	{
+		controlador = GetComponent<ControladorDeMovimientos>();
+	}
+	
+	
+    void Update () 
+	{
+		// IA only hits while energia is 0 or more, so -1 is the lowest value reached. That value
+		// means death here.
+		if(controlador.energia <= -1)
+		{
+			controlador.enabled = false;
+			transform.position = posicion.position;
+			transform.rotation = posicion.rotation;
+			Invoke("Aparecer", 3);
+		
+		}
+	}
+	
+	void Aparecer()
+	{
+		// Stops leftover motion before control returns.
+		controlador.rb.velocity = new Vector3(0, 0, 0);
+		controlador.energia = 0; 
+		controlador.enabled = true;
+	}
+	
+}
