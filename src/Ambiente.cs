@@ -1,6 +1,10 @@
 using UnityEngine;
 
 public partial class Ambiente : MonoBehaviour {
+    public float tiempo;
+    public AudioClip ambiente, ganar, perder;
+    public GameObject luces;
+
     // Use this for initialization
     void Start () {
         // Needs an AudioSource on this object. The ambient clip starts once when the scene starts.

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class ControlSonido : MonoBehaviour {
+    public ControladorDeMovimientos mov;
+    public bool p;
+
 
 
 	// Use this for initialization

@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class ControladorDeMovimientos : MonoBehaviour
 {
+    public float maxVelocidad, velocidad, velActual;
+    public Animator anim;
+    public Rigidbody rb;
+    public int energia;
+    public bool recogerEnergia, chat, reciviendoGolpe, entregarEnergia;
+    public Light luzInterior;
+
     /// <summary>
     /// Any serialized Inspector values replace these defaults after construction.
     /// </summary>

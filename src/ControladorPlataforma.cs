@@ -1,6 +1,10 @@
 using UnityEngine;
 
 public partial class ControladorPlataforma : MonoBehaviour {
+    public ControladorDeMovimientos cm;
+    public int guardadas, capacidad;
+    public Ambiente ambiente;
+
 
     void OnTriggerEnter(Collider col) {
         if (col.gameObject.CompareTag("Player"))

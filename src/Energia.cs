@@ -1,13 +1,16 @@
 using UnityEngine;
 
 public partial class Energia : MonoBehaviour {
+    public Sprite energia0, energia2, energia3, energia4, energia5;
+    public int ultimaEncendida;
+
     public Sprite[] sprites; 
 
     public Energia() {
         this.sprites = new Sprite[] { energia0, energia2, energia3, energia3, energia4, energia5 };
     }
 
-    void start() {
+    void Start() {
         GetComponent<SpriteRenderer>().sprite = sprites[0];
         this.ultimaEncendida = 0;
     }

@@ -2,6 +2,12 @@ using UnityEngine;
 
 public partial class IA : MonoBehaviour
 {
+    public ControladorDeMovimientos energia;
+    public GameObject destino;
+    public float velocidad, distancia;
+    public int tiempo, y;
+    public bool tiempoDeGiro;
+
     void Start() {
         energia = destino.GetComponent<ControladorDeMovimientos>();
     }

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public partial class Mensaje : MonoBehaviour {
+    public GameObject mensaje;
+
 
     void OnTriggerEnter(Collider col) {
         if (col.gameObject.CompareTag("Player"))

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class RecolectorSound : MonoBehaviour {
+    public AudioClip audio;
+
 
 	// Use this for initialization
 	void Start () {

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class Revivir : MonoBehaviour {
+    public ControladorDeMovimientos controlador;
+    public Transform posicion;
+
 	
 	
     // Initialization

@@ -3,6 +3,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class pausar2 : MonoBehaviour {
+    public GameObject canvas;
+
 
     // Use this for initialization
     void Start () {
