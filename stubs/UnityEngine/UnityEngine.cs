@@ -33,10 +33,10 @@ namespace UnityEngine
         public void SetActive(bool value) => activeSelf = value;
         public static GameObject[] FindGameObjectsWithTag(string t) => Engine.objects.Where(o => o.activeSelf && o.tag == t).ToArray();
         internal List<MonoBehaviour> Behaviours() => components.OfType<MonoBehaviour>().ToList();
-        // Physics and the UI deliver their events this way: every behaviour of the object that has the method gets it.
+        // Physics and the UI deliver their events this way: every behaviour of a live object that has the method gets it.
         public void SendMessage(string method, object arg = null)
         {
-            if (activeSelf) foreach (var b in Behaviours()) Engine.Call(b, method, arg);
+            if (activeSelf && Engine.objects.Contains(this)) foreach (var b in Behaviours()) Engine.Call(b, method, arg);
         }
     }
 
