@@ -14,9 +14,9 @@ public partial class Ambiente : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-        // While tiempo is above -0.1, each fixed step queues one ReducirTiempo call 0.1 s later.
-        // Each call subtracts 0.1.
-        if (tiempo > -0.1f)
+        // While tiempo is above -0.1 and none is pending, a fixed step queues one ReducirTiempo
+        // call 0.1 s later. Each call subtracts 0.1, so tiempo counts down in seconds.
+        if (tiempo > -0.1f && !IsInvoking("ReducirTiempo"))
         {
             Invoke("ReducirTiempo", 0.1f);
         }

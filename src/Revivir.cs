@@ -22,7 +22,9 @@ public partial class Revivir : MonoBehaviour {
 			controlador.enabled = false;
 			transform.position = posicion.position;
 			transform.rotation = posicion.rotation;
-			Invoke("Aparecer", 3);
+			// One Aparecer at a time, so later ones don't undo what she gathers after coming back.
+			if(!IsInvoking("Aparecer"))
+				Invoke("Aparecer", 3);
 		
 		}
 	}

@@ -148,12 +148,13 @@ public class JobTests
         var bolita = Bolita();
         var ambiente = Ambiente(0.3f);
         var audio = ambiente.GetComponent<AudioSource>();
-        Frames(8);
+        // 0.3 s in, tiempo has gone down by about 0.3 and the game still runs.
+        Frames(15);
         Assert.True(audio.isPlaying);
         Assert.Equal(ambiente.ambiente, audio.clip);
         Assert.True(ambiente.tiempo < 0.3f && Time.timeScale == 1);
 
-        Frames(20);
+        Frames(15);
         Assert.Equal(0, Time.timeScale);
         Assert.False(audio.isPlaying);
         Assert.Contains(ambiente.perder, audio.played);
@@ -208,6 +209,10 @@ public class JobTests
         Assert.True(mov.enabled);
         Assert.Equal(0, mov.energia);
         Assert.Equal(0, mov.rb.velocity.x);
+        // Energy she gathers after coming back is kept.
+        mov.energia = 1;
+        Frames(10);
+        Assert.Equal(1, mov.energia);
     }
 
     static EnergiasActualizar Hud(GameObject karen)

@@ -54,6 +54,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void Invoke(string method, float delay) => Engine.invokes.Add((this, method, Engine.now + delay));
+        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.b == this && i.method == method);
         public static void print(object message) => Debug.Log(message);
     }
 
