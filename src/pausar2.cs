@@ -24,8 +24,8 @@ public partial class pausar2 : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // p toggles once per press. Return uses GetKey, so it toggles on every frame it is held.
-        if (Input.GetKeyDown("p") || Input.GetKey(KeyCode.Return))
+        // p and Return toggle once per press.
+        if (Input.GetKeyDown("p") || Input.GetKeyDown(KeyCode.Return))
         {
             // Only 0 and 1 are assigned to timeScale in these files, so exact comparison holds.
             if(Time.timeScale==1)

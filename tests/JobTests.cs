@@ -323,8 +323,10 @@ public class JobTests
         Assert.True(image.enabled);
         Frames(1);
         Assert.Equal(0, Time.timeScale);
+        // Return held for two frames toggles once.
         Input.keys.Add(KeyCode.Return);
-        Frames(1);
+        Input.keysDown.Add("return");
+        Frames(2);
         Assert.Equal(1, Time.timeScale);
         Assert.False(image.enabled);
 

@@ -129,6 +129,7 @@ namespace UnityEngine
         public static float GetAxis(string axis) => axes.GetValueOrDefault(axis);
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(string key) => keysDown.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key.ToString().ToLower());
     }
 
     public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
