@@ -19,15 +19,12 @@ public partial class IA : MonoBehaviour
        
         Vector3 target = transform.position;
        
-        // Inside distancia the enemy chases destino. Otherwise it runs the wander step, which
-        // Unity also calls each fixed step.
+        // Inside distancia the enemy chases destino. Unity runs the wander step each fixed step.
         if (Vector3.Distance(destino.transform.position, transform.position) <= distancia)
         {
             target = destino.transform.position;
             transform.position = Vector3.MoveTowards(transform.position, target, step);
         }
-        else
-            FixedUpdate();
     }
 
     private void FixedUpdate()

@@ -174,8 +174,8 @@ public class JobTests
         ia.distancia = 3;
         ia.transform.position = new Vector3(10, 0, 0);
         Frames(1);
-        // Outside distancia it wanders: Update's wander step and the fixed step's.
-        Assert.Equal(10.2f, ia.transform.position.x, 3);
+        // Outside distancia it wanders: one step of velocidad x fixedDeltaTime a fixed step.
+        Assert.Equal(10.1f, ia.transform.position.x, 3);
 
         ia.transform.position = new Vector3(0, 0, 2);
         Frames(1);
