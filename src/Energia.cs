@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public partial class Energia : MonoBehaviour {
-    public Sprite energia0, energia2, energia3, energia4, energia5;
+    public Sprite energia0, energia1, energia2, energia3, energia4, energia5;
     public int ultimaEncendida;
 
     public Sprite[] sprites; 
 
     public Energia() {
-        this.sprites = new Sprite[] { energia0, energia2, energia3, energia3, energia4, energia5 };
+        this.sprites = new Sprite[] { energia0, energia1, energia2, energia3, energia4, energia5 };
     }
 
     void Start() {
