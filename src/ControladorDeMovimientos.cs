@@ -48,7 +48,7 @@ public partial class ControladorDeMovimientos : MonoBehaviour
 
     void FixedUpdate() {
         float movimientoAdelanteAtras = Input.GetAxis("Vertical") * velocidad;
-        float movimientoIrgirDerecha = Input.GetAxis("Horizontal") * velocidad;
+        float movimientoIzquierdaDerecha = Input.GetAxis("Horizontal") * velocidad;
         // Each unit of mouse X turns the body 9 degrees per fixed step.
         float movimientoMouseIzquierdaDerecha = Input.GetAxis("Mouse X");
 
@@ -57,7 +57,7 @@ public partial class ControladorDeMovimientos : MonoBehaviour
 
         // Movimiento respecto a la tecla de dirección que se ha pulsado
         rb.AddRelativeForce(Vector3.forward * movimientoAdelanteAtras);
-        rb.AddRelativeForce(Vector3.right * movimientoIrgirDerecha);
+        rb.AddRelativeForce(Vector3.right * movimientoIzquierdaDerecha);
 
         // Serie de condiciones para controlar la velocidad máxima posible de Karen (En este caso 10)
         float velocidadX = Mathf.Clamp(rb.velocity.x, -maxVelocidad, maxVelocidad);
