@@ -5,11 +5,11 @@ public class Colisiones : MonoBehaviour {
     void OnTriggerEnter(Collider col) {
         if (col.gameObject.CompareTag("Player"))
         {
-            ControladorDeMovimientos ego = col.gameObject.GetComponentInParent<Transform>().GetComponentInParent<ControladorDeMovimientos>();
+            ControladorDeMovimientos controlador = col.gameObject.GetComponentInParent<ControladorDeMovimientos>();
             // The carry cap is 5. At 5 the orb is left in the scene.
-            if (ego.energia<5)
+            if (controlador.energia<5)
             { 
-                ego.energia++;
+                controlador.energia++;
                 Destroy(this.gameObject);
             }
        }
