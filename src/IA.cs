@@ -17,13 +17,10 @@ public partial class IA : MonoBehaviour
         // Distance moved per frame. It is independent of the frame rate.
         float step = velocidad * Time.deltaTime;
        
-        Vector3 target = transform.position;
-       
         // Inside distancia the enemy chases destino. Unity runs the wander step each fixed step.
         if (Vector3.Distance(destino.transform.position, transform.position) <= distancia)
         {
-            target = destino.transform.position;
-            transform.position = Vector3.MoveTowards(transform.position, target, step);
+            transform.position = Vector3.MoveTowards(transform.position, destino.transform.position, step);
         }
     }
 
