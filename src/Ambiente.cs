@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Ambiente : MonoBehaviour {
+public class Ambiente : MonoBehaviour {
     public float tiempo;
     public AudioClip ambiente, ganar, perder;
     public GameObject luces;

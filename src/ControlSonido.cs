@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ControlSonido : MonoBehaviour {
+public class ControlSonido : MonoBehaviour {
     public ControladorDeMovimientos mov;
     public bool p;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ControladorDeMovimientos : MonoBehaviour
+public class ControladorDeMovimientos : MonoBehaviour
 {
     public float maxVelocidad, velocidad, velActual;
     public Animator anim;

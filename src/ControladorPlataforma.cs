@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ControladorPlataforma : MonoBehaviour {
+public class ControladorPlataforma : MonoBehaviour {
     public ControladorDeMovimientos cm;
     public int guardadas, capacidad;
     public Ambiente ambiente;

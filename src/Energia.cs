@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Energia : MonoBehaviour {
+public class Energia : MonoBehaviour {
     public Sprite energia0, energia1, energia2, energia3, energia4, energia5;
     public int ultimaEncendida;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class EnergiasActualizar : MonoBehaviour {
+public class EnergiasActualizar : MonoBehaviour {
     public List<Sprite> sprites;
     public Image image;
     public Sprite energia0, energia1, energia2, energia3, energia4, energia5;

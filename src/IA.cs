@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class IA : MonoBehaviour
+public class IA : MonoBehaviour
 {
     public ControladorDeMovimientos energia;
     public GameObject destino;

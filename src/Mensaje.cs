@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class Mensaje : MonoBehaviour {
+public class Mensaje : MonoBehaviour {
     public GameObject mensaje;
 
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class RecolectorSound : MonoBehaviour {
+public class RecolectorSound : MonoBehaviour {
     public AudioClip audio;
 
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Revivir : MonoBehaviour {
+public class Revivir : MonoBehaviour {
     public ControladorDeMovimientos controlador;
     public Transform posicion;
 

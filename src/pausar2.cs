@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class pausar2 : MonoBehaviour {
+public class pausar2 : MonoBehaviour {
     public GameObject canvas;
 
 
